@@ -1,0 +1,47 @@
+using System;
+using System.Text;
+
+using LazyIO;
+
+namespace HaloMap
+{
+    /// <summary>
+    /// Unicode version of the normal String
+    /// </summary>
+    public class Unicode256 : LazyIO.String
+    {
+        /// <summary>
+        /// The size argument is ignored; the field is always 256 bytes, which is 128 UTF-16
+        /// characters.
+        /// </summary>
+        public Unicode256(int size) : base(256) { }
+
+        public override void Read(EndianReader br)
+        {
+            Encoding encoding = Encoding.Unicode;
+            string value = encoding.GetString(br.ReadBytes(Size));
+            // Trim removes whitespace only, so NUL padding read from the file stays in the value.
+            Update(value.Trim());
+        }
+
+        public override void Write(EndianWriter bw)
+        {
+            Encoding encoding = Encoding.Unicode;
+            byte[] _value = encoding.GetBytes(Value);
+            // Positive means the encoded text is too long and is cut to Size bytes; negative means
+            // it is zero-padded. For example, 100 bytes of text gets 156 zero bytes.
+            int diff = _value.Length - Size;
+
+            if (diff == 0)
+                bw.Write(_value);
+            else if (diff > 0)
+                bw.Write(_value, 0, Size);
+            else
+            {
+                bw.Write(_value);
+                _value = new byte[-diff];
+                bw.Write(_value);
+            }
+        }
+    }
+}
