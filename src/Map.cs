@@ -69,6 +69,7 @@ namespace HaloMap
                 t = CompileMeta(path);
                 if (t != null)
                 {
+                    MetaTypesFromTagTypes.Add(path, t);
                     Meta meta = (Meta)Activator.CreateInstance(t);
                     meta.Update(tag, BR);
                     return meta;
@@ -118,7 +119,7 @@ namespace HaloMap
             meta.Write(BW);
         }
 
-        private void Open()
+        public void Open()
         {
             // One stream backs both reader and writer, so they share one position.
             FileStream fs = new FileStream(FileName, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);

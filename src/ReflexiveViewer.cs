@@ -142,6 +142,7 @@ namespace HaloMap
         {
             // Asking for the current view again does nothing.
             if (viewing == update) return;
+            viewing = update;
 
             foreach(Control control in panel.Controls)
             {

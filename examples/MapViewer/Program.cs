@@ -5,7 +5,7 @@ using HaloMap;
 namespace MapViewer
 {
     /// <summary>
-    /// Opens the map file named on the command line and shows its tags.
+    /// Opens the map file named on the command line, shows its tags and the meta of the chosen tag.
     /// </summary>
     static class Program
     {
@@ -15,13 +15,28 @@ namespace MapViewer
             Map map = new Map(args[0]);
             map.Load();
 
+            MetaPanel panel = new MetaPanel();
+            panel.Dock = DockStyle.Fill;
+
             TreeView tree = new TreeView();
-            tree.Dock = DockStyle.Fill;
+            tree.Dock = DockStyle.Left;
+            tree.Width = 300;
             map.Tags.LoadTreeView(tree);
+            tree.AfterSelect += delegate(object sender, TreeViewEventArgs e)
+            {
+                Tag tag = map.Tags.FindTag(e.Node);
+                if (tag == null)
+                    return;
+                map.Open();
+                Meta meta = map.RetrieveMeta(tag);
+                map.Close();
+                panel.LoadMeta(meta, map.Tags, map.Strings);
+            };
 
             Form form = new Form();
             form.Text = "MapViewer - " + map.Header.InternalName;
             form.Size = new System.Drawing.Size(800, 600);
+            form.Controls.Add(panel);
             form.Controls.Add(tree);
             Application.Run(form);
         }

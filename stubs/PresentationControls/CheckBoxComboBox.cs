@@ -1,5 +1,6 @@
 // Part of the small working replacement of the outside check-box combo box (stubs/PresentationControls).
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
@@ -26,7 +27,16 @@ namespace PresentationControls
         protected override void OnDrawItem(DrawItemEventArgs e)
         {
             e.DrawBackground();
-            if (e.Index >= 0)
+            if ((e.State & DrawItemState.ComboBoxEdit) == DrawItemState.ComboBoxEdit)
+            {
+                // The closed box lists the checked items.
+                List<string> names = new List<string>();
+                for (int i = 0; i < Items.Count; i++)
+                    if (CheckBoxItems[i].Checked)
+                        names.Add(GetItemText(Items[i]));
+                TextRenderer.DrawText(e.Graphics, string.Join(", ", names), Font, e.Bounds.Location, CheckBoxProperties.ForeColor);
+            }
+            else if (e.Index >= 0)
             {
                 CheckBoxState state = CheckBoxItems[e.Index].Checked ? CheckBoxState.CheckedNormal : CheckBoxState.UncheckedNormal;
                 CheckBoxRenderer.DrawCheckBox(e.Graphics, new Point(e.Bounds.X + 1, e.Bounds.Y + 1), state);

@@ -1,5 +1,8 @@
 using System.IO;
+using System.Linq;
 using System.Text;
+using System.Windows.Forms;
+using LazyIO;
 
 namespace HaloMap.Tests
 {
@@ -21,8 +24,8 @@ namespace HaloMap.Tests
             MapBuilder map = new MapBuilder("sample");
             map.Strings.AddRange(Strings);
             map.AddTag("scnr", @"levels\sample\sample", ScenarioIdent, raw => new byte[16]);
-            map.AddTag("weap", @"objects\weapons\rifle\rifle", RifleIdent, raw => Weapon(raw, 2.5f, 60, 1, PistolIdent, 30, 12));
-            map.AddTag("weap", @"objects\weapons\pistol\pistol", PistolIdent, raw => Weapon(raw, 1.0f, 12, 2, -1, 8));
+            map.AddTag("weap", @"objects\weapons\rifle\rifle", RifleIdent, raw => Weapon(raw, 2.5f, 60, 2, 1, PistolIdent, 30, 12));
+            map.AddTag("weap", @"objects\weapons\pistol\pistol", PistolIdent, raw => Weapon(raw, 1.0f, 12, 1, 2, -1, 8));
             map.AddTag("bitm", @"objects\weapons\rifle\bitmaps\rifle", BitmapIdent, raw => new byte[8]);
             map.AddTag("sbsp", @"levels\sample\sample_bsp", BspIdent, raw => new byte[16]);
             return map;
@@ -46,9 +49,36 @@ namespace HaloMap.Tests
         }
 
         /// <summary>
+        /// The rifle's and the pistol's meta, read through plugins\weap.cs.
+        /// </summary>
+        public static Meta[] RetrieveWeapons(Map map)
+        {
+            map.Open();
+            Meta[] weapons = { map.RetrieveMeta(map.Tags[1]), map.RetrieveMeta(map.Tags[2]) };
+            map.Close();
+            return weapons;
+        }
+
+        /// <summary>
+        /// The rifle's meta, read through plugins\weap.xml.
+        /// </summary>
+        public static EntPlugin RetrieveXmlRifle(string path, Map map)
+        {
+            EntPlugin plugin = new EntPlugin(Path.Combine(Application.StartupPath, "plugins", "weap.xml"));
+            using (EndianReader reader = new EndianReader(File.OpenRead(path)))
+                plugin.Update(map.Tags[1], reader);
+            return plugin;
+        }
+
+        public static T Item<T>(LazyIO.LazyIO meta, string name)
+        {
+            return (T)meta.Items.First(item => item.Name == name);
+        }
+
+        /// <summary>
         /// 44 bytes of fields, then a Magazine chunk of 8 bytes for each count of rounds given.
         /// </summary>
-        public static byte[] Weapon(int raw, float rate, int rounds, short label, int partner, params short[] magazines)
+        public static byte[] Weapon(int raw, float rate, int rounds, short kind, short label, int partner, params short[] magazines)
         {
             return MapBuilder.Bytes(w =>
             {
@@ -59,7 +89,7 @@ namespace HaloMap.Tests
                 w.Write((ushort)700);
                 w.Write((byte)1);
                 w.Write((byte)0x05);
-                w.Write((short)2);
+                w.Write(kind);
                 w.Write(label);
                 w.Write((byte)0);
                 w.Write((byte)Strings[label].Length);
