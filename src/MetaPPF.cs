@@ -26,17 +26,18 @@ namespace HaloMap
                 if (ogByte != mByte)
                 {
                     // A run starts at the first differing byte and collects the modified bytes
-                    // until a pair matches again.
+                    // until a pair matches again or the last byte has been taken.
                     int offset = i;
 
                     do
                     {
                         temp.Add(mByte);
+                        if (++i == length)
+                            break;
                         ogByte = original.ReadByte();
                         mByte = modified.ReadByte();
-                        i++;
 
-                    } while (ogByte != mByte && i < (length - 1));
+                    } while (ogByte != mByte);
 
                     Add(new Change(offset, temp.ToArray()));
 

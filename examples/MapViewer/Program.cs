@@ -5,7 +5,8 @@ using HaloMap;
 namespace MapViewer
 {
     /// <summary>
-    /// Opens the map file named on the command line, shows its tags and the meta of the chosen tag.
+    /// Opens the map file named on the command line, shows its tags and the meta of the chosen
+    /// tag, and saves edits into the map.
     /// </summary>
     static class Program
     {
@@ -22,6 +23,7 @@ namespace MapViewer
             tree.Dock = DockStyle.Left;
             tree.Width = 300;
             map.Tags.LoadTreeView(tree);
+            Meta shown = null;
             tree.AfterSelect += delegate(object sender, TreeViewEventArgs e)
             {
                 Tag tag = map.Tags.FindTag(e.Node);
@@ -31,6 +33,22 @@ namespace MapViewer
                 Meta meta = map.RetrieveMeta(tag);
                 map.Close();
                 panel.LoadMeta(meta, map.Tags, map.Strings);
+                if (meta != null)
+                    shown = meta;
+            };
+
+            // Writes the shown meta back into the map and re-signs it.
+            Button save = new Button();
+            save.Text = "Save";
+            save.Dock = DockStyle.Top;
+            save.Click += delegate
+            {
+                if (shown == null)
+                    return;
+                map.Open();
+                map.SaveChanges(shown);
+                map.Close();
+                map.Resign();
             };
 
             Form form = new Form();
@@ -38,6 +56,7 @@ namespace MapViewer
             form.Size = new System.Drawing.Size(800, 600);
             form.Controls.Add(panel);
             form.Controls.Add(tree);
+            form.Controls.Add(save);
             Application.Run(form);
         }
     }
