@@ -19,7 +19,7 @@ namespace LazyIO
         }
 
         /// <summary>
-        /// LittleEndian gives the chars reversed, BigEndian in the order they are stored.
+        /// LittleEndian gives the chars in the reverse of the order they are stored in.
         /// </summary>
         public char[] ReadChars(int count, EndianType order)
         {

@@ -6,7 +6,6 @@ namespace LazyIO
     /// </summary>
     public enum EndianType
     {
-        LittleEndian,
-        BigEndian
+        LittleEndian
     }
 }
