@@ -58,6 +58,9 @@ namespace HaloMap
             panel.BeginUpdate();
             panel.Visible = false;
 
+            // The viewers being dropped are disposed, so their handles are released.
+            for (int i = panel.Controls.Count - 1; i >= 0; i--)
+                panel.Controls[i].Dispose();
             panel.Controls.Clear();
             foreach (IMetaItem item in this.Items)
             {

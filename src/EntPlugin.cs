@@ -16,7 +16,7 @@ namespace HaloMap
     {
         public EntPlugin(string filepath)
         {
-            XmlTextReader xmlReader = new XmlTextReader(new FileStream(filepath, FileMode.Open, FileAccess.Read));
+            XmlTextReader xmlReader = new XmlTextReader(new MemoryStream(File.ReadAllBytes(filepath)));
             // Whitespace nodes are not returned, so the loop below only sees elements and other
             // non-whitespace nodes.
             xmlReader.WhitespaceHandling = WhitespaceHandling.None;

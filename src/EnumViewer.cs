@@ -41,11 +41,11 @@ namespace HaloMap
             // The label shows the width class of the concrete enum; any other subclass keeps the
             // generic "Enum".
             Type t = e.GetType();
-            if (t.IsSubclassOf(typeof(Enum8)))
+            if (typeof(Enum8).IsAssignableFrom(t))
                 type_name = "Enum8";
-            else if (t.IsSubclassOf(typeof(Enum16)))
+            else if (typeof(Enum16).IsAssignableFrom(t))
                 type_name = "Enum16";
-            else if (t.IsSubclassOf(typeof(Enum32)))
+            else if (typeof(Enum32).IsAssignableFrom(t))
                 type_name = "Enum32";
             lblType.Text = type_name;
 

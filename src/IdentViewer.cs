@@ -50,6 +50,7 @@ namespace HaloMap
             this.Value = value;
             lblType.Text = value is Dependency ? "Dependency" : "Ident";
             lblNameAndComments.Text = MetaItemBase.GetNameLabel(value);
+            cmbName.Items.Clear();
 
             cmbType.SelectedIndexChanged += new EventHandler(Type_Changed);
             cmbName.SelectedIndexChanged += new EventHandler(Name_Changed);
@@ -61,8 +62,6 @@ namespace HaloMap
             {
                 cmbType.Text = t.Type;
                 cmbName.Text = t.Name;
-                // Items are added on every call without clearing, so reusing the control can list
-                // names twice.
                 cmbName.Items.AddRange(Tags.GetAllTagsOfType(t.Type));
             }
             else

@@ -96,13 +96,14 @@ namespace HaloMap
             Value = s.ToString();
         }
         /// <summary>
-        /// Writes the characters with no terminator at the original offset. A value longer than the
-        /// one read will overwrite the strings that follow it.
+        /// Writes the characters and the terminating zero at the original offset. A value longer
+        /// than the one read will overwrite the strings that follow it.
         /// </summary>
         public void Write(EndianWriter bw)
         {
             bw.Seek(Offset);
             bw.Write(Value.ToCharArray());
+            bw.Write((char)0);
         }
         public override string ToString()
         {

@@ -20,8 +20,8 @@ namespace HaloMap
         {
             Encoding encoding = Encoding.Unicode;
             string value = encoding.GetString(br.ReadBytes(Size));
-            // Trim removes whitespace only, so NUL padding read from the file stays in the value.
-            Update(value.Trim());
+            // The NUL padding is cut first, then the surrounding whitespace.
+            Update(value.TrimEnd('\0').Trim());
         }
 
         public override void Write(EndianWriter bw)

@@ -8,14 +8,14 @@ namespace HaloMap
     {
         public Unicode64(int size) : base(size) { }
         /// <summary>
-        /// Reads exactly Size bytes as UTF-16 and trims surrounding whitespace, so trailing padding
-        /// is not kept in the value.
+        /// Reads exactly Size bytes as UTF-16 and trims the NUL padding and surrounding whitespace,
+        /// so trailing padding is not kept in the value.
         /// </summary>
         public override void Read(EndianReader br)
         {
             Encoding unicode = Encoding.Unicode;
             string str = unicode.GetString(br.ReadBytes(base.Size));
-            base.Update(str.Trim());
+            base.Update(str.TrimEnd('\0').Trim());
         }
         public override void Write(EndianWriter bw)
         {

@@ -54,14 +54,17 @@ namespace Utilities
 
 
         /// <summary>
-        /// Adding a pair whose key or item is already present drops only the entry under that same
-        /// key and the entry under that same item, so an old partner can be left behind in the
-        /// other dictionary.
+        /// Adding a pair whose key or item is already present first drops that key's old item and
+        /// that item's old key, so each keeps one partner.
         /// </summary>
         public void AddItem(T1 key, T2 item)
         {
             if (keysToItems.ContainsKey(key) || itemsToKeys.ContainsKey(item))
             {
+                if (keysToItems.ContainsKey(key))
+                    itemsToKeys.Remove(keysToItems[key]);
+                if (itemsToKeys.ContainsKey(item))
+                    keysToItems.Remove(itemsToKeys[item]);
                 keysToItems.Remove(key);
                 itemsToKeys.Remove(item);
             }

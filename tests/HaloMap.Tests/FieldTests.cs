@@ -46,8 +46,8 @@ namespace HaloMap.Tests
             Assert.Equal(SampleMap.BitmapIdent, dependency.Value);
             Assert.Equal("rifle", RoundTrip(new String32(0), Text(Encoding.ASCII, "rifle", 32)).Value);
             Assert.Equal("levels", RoundTrip(new String256(0), Text(Encoding.ASCII, "levels", 256)).Value);
-            Assert.StartsWith("Rifle", RoundTrip(new Unicode64(64), Text(Encoding.Unicode, "Rifle", 64)).Value);
-            Assert.StartsWith("Rifle", RoundTrip(new Unicode256(0), Text(Encoding.Unicode, "Rifle", 256)).Value);
+            Assert.Equal("Rifle", RoundTrip(new Unicode64(64), Text(Encoding.Unicode, "Rifle", 64)).Value);
+            Assert.Equal("Rifle", RoundTrip(new Unicode256(0), Text(Encoding.Unicode, "Rifle", 256)).Value);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Windows.Forms;
+using Utilities;
 using Xunit;
 
 namespace HaloMap.Tests
@@ -67,6 +68,21 @@ namespace HaloMap.Tests
             Assert.Null(map.Tags.FindTagByOffset(0));
             Assert.Equal(new[] { @"objects\weapons\rifle\rifle", @"objects\weapons\pistol\pistol" }, map.Tags.GetAllTagsOfType("weap"));
             Assert.Null(map.Tags.GetAllTagsOfType("vehi"));
+        }
+
+        [Fact]
+        public void TagsAndTreeNodesKeepOnePartnerEach()
+        {
+            BiDirectionalHashtable<string, int> table = new BiDirectionalHashtable<string, int>();
+            table.AddItem("rifle", 1);
+            table.AddItem("pistol", 2);
+
+            table.AddItem("rifle", 3);
+            table.AddItem("sword", 2);
+
+            Assert.False(table.Contains(1));
+            Assert.False(table.ContainsKey("pistol"));
+            Assert.Equal(2, table.Values.Count);
         }
     }
 }

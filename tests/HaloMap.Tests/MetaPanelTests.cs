@@ -80,8 +80,14 @@ namespace HaloMap.Tests
 
             ReflexiveViewer reflexive = Viewers(panel).OfType<ReflexiveViewer>().Single();
             Assert.Equal(2, reflexive.Controls["panel"].Controls.Count);
+            Control[] shown = Viewers(reflexive.Controls["panel"]);
             reflexive.Viewing = ViewType.All | ViewType.Show;
             Assert.Equal(3, reflexive.Controls["panel"].Controls.Count);
+            // A rebuilt panel releases the viewers it drops.
+            Assert.All(shown, v => Assert.True(v.IsDisposed));
+            shown = Viewers(panel);
+            rifle.PopulatePanel(panel, ViewType.All, map.Tags, map.Strings);
+            Assert.All(shown, v => Assert.True(v.IsDisposed));
         }
     }
 }

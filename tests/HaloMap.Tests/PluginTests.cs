@@ -1,5 +1,7 @@
 using System.Collections;
+using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using LazyIO;
 using Xunit;
 using static HaloMap.Tests.SampleMap;
@@ -73,6 +75,12 @@ namespace HaloMap.Tests
             Assert.Equal(5, Item<BitMask8>(plugin, "Flags").Mask);
             Assert.Equal(2, Item<Enum16>(plugin, "Kind").Value);
             Assert.Equal(1, Item<StringID>(plugin, "Label").Index);
+
+            // The plugin file is not held open once read.
+            string xml = Path.GetTempFileName();
+            File.Copy(Path.Combine(Application.StartupPath, "plugins", "weap.xml"), xml, true);
+            new EntPlugin(xml);
+            File.WriteAllText(xml, "<plugin/>");
         }
     }
 }

@@ -46,6 +46,7 @@ namespace HaloMap.Tests
             Map map = Load(path);
             map.Header.FilesIndexOffset = 0x1234;
             map.Strings[1].Value = "RIFLE";
+            map.Strings[3].Value = "ar";
 
             using (EndianWriter writer = new EndianWriter(File.OpenWrite(path)))
             {
@@ -55,7 +56,7 @@ namespace HaloMap.Tests
 
             Map saved = Load(path);
             Assert.Equal(0x1234, saved.Header.FilesIndexOffset);
-            Assert.Equal(new[] { "default", "RIFLE", "pistol", "assault" }, saved.Strings.Select(s => s.Value));
+            Assert.Equal(new[] { "default", "RIFLE", "pistol", "ar" }, saved.Strings.Select(s => s.Value));
             byte[] after = File.ReadAllBytes(path);
             Assert.Equal(before.Take(716), after.Take(716));
             Assert.Equal(before.Skip(720).Take(2048 - 720), after.Skip(720).Take(2048 - 720));
