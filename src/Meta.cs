@@ -128,11 +128,11 @@ namespace HaloMap
 
         /// <summary>
         /// Builds one viewer per item whose type is enabled in viewing. Hidden items are shown only
-        /// when the Idents flag is set.
+        /// when the Show flag is set.
         /// </summary>
         public void PopulatePanel(HaloPanel panel, ViewType viewing, TagList tags, StringList strings)
         {
-            bool idents = (viewing & ViewType.Idents) == ViewType.Idents;
+            bool showHidden = (viewing & ViewType.Show) == ViewType.Show;
 
             // Hiding the panel and suspending layout keeps it from redrawing once for each control
             // added.
@@ -151,7 +151,7 @@ namespace HaloMap
                 // Matches one viewer per item by branch order. Each branch is guarded by its own
                 // view flag, so a flag that is off skips the item rather than letting it fall
                 // through to another branch.
-                if (!item.Visible && !idents)
+                if (!item.Visible && !showHidden)
                     continue;
                 if (item is LazyIO.Byte)
                 {
@@ -250,7 +250,7 @@ namespace HaloMap
                 }
                 else if (item is BitMask8)
                 {
-                    if ((ViewType.Eight & viewing) == ViewType.Eight)
+                    if ((ViewType.BitMask8 & viewing) == ViewType.BitMask8)
                     {
                         var v = new BitMaskViewer<byte>();
                         v.SetObject((BitMask8)item);
@@ -260,7 +260,7 @@ namespace HaloMap
                 }
                 else if (item is BitMask16)
                 {
-                    if ((ViewType.Sixteen & viewing) == ViewType.Sixteen)
+                    if ((ViewType.BitMask16 & viewing) == ViewType.BitMask16)
                     {
                         var v = new BitMaskViewer<short>();
                         v.SetObject((BitMask16)item);
@@ -270,7 +270,7 @@ namespace HaloMap
                 }
                 else if (item is BitMask32)
                 {
-                    if ((ViewType.ThirtyTwo & viewing) == ViewType.ThirtyTwo)
+                    if ((ViewType.BitMask32 & viewing) == ViewType.BitMask32)
                     {
                         var v = new BitMaskViewer<int>();
                         v.SetObject((BitMask32)item);
@@ -310,7 +310,7 @@ namespace HaloMap
                 }
                 else if (item.GetType().IsGenericType && (item.GetType().GetGenericTypeDefinition() == typeof(Reflexive<>)))
                 {
-                    if ((ViewType.Reflexives & viewing) == ViewType.Reflexives)
+                    if ((ViewType.Reflexive & viewing) == ViewType.Reflexive)
                     {
                         var v = new ReflexiveViewer(tags, strings);
                         v.SetObject((System.Collections.IList)item);

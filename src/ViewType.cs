@@ -26,13 +26,6 @@ namespace HaloMap
         Enum32 = 1 << 14,
         Reflexive = 1 << 15,
         Show = 1 << 16,
-        All = Byte | Short | UShort | Int | UInt | Float | StringID | Dependency | Ident | BitMask8 | BitMask16 | BitMask32 | Enum8 | Enum16 | Enum32 | Reflexive,
-
-        // The names Meta uses for the same flags.
-        Eight = BitMask8,
-        Sixteen = BitMask16,
-        ThirtyTwo = BitMask32,
-        Reflexives = Reflexive,
-        Idents = Show
+        All = Byte | Short | UShort | Int | UInt | Float | StringID | Dependency | Ident | BitMask8 | BitMask16 | BitMask32 | Enum8 | Enum16 | Enum32 | Reflexive
     }
 }
