@@ -162,8 +162,8 @@ namespace HaloMap
         {
             if (obj is Bit)
             {
-                Bit temp = (Bit)obj;
-                return temp.Name.Equals(Name) && temp.Index == Index;
+                Bit other = (Bit)obj;
+                return other.Name.Equals(Name) && other.Index == Index;
             }
 
             return false;

@@ -41,7 +41,7 @@ namespace HaloMap
 
             int flags = bitmask.Mask;
 
-            int MaxSize = 0;
+            int maxSize = 0;
 
             cb.CheckBoxItems.CheckBoxCheckedChanged -= cb_CheckBoxCheckedChanged;
             cb.BeginUpdate();
@@ -61,15 +61,15 @@ namespace HaloMap
 
                 int size = (int)g.MeasureString(bitmask.Bits[i].Name, cb.Font).Width;
 
-                if (size > MaxSize)
+                if (size > maxSize)
                 {
-                    MaxSize = size;
+                    maxSize = size;
                 }
             }
 
             // The 50 pixels added to the widest name leave room for the checkbox and the drop-down
             // arrow.
-            cb.Width = MaxSize + 50;
+            cb.Width = maxSize + 50;
 
             cb.EndUpdate();
             lblName.Text = bitmask.Name;

@@ -18,9 +18,9 @@ namespace HaloMap
 
         public override void Write(EndianWriter bw)
         {
-            char[] temp = Value.ToCharArray();
-            Array.Reverse(temp);
-            bw.Write(temp);
+            char[] chars = Value.ToCharArray();
+            Array.Reverse(chars);
+            bw.Write(chars);
         }
     }
 

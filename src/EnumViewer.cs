@@ -37,17 +37,17 @@ namespace HaloMap
         {
             this.Value = e;
 
-            string type_name = "Enum";
+            string typeName = "Enum";
             // The label shows the width class of the concrete enum; any other subclass keeps the
             // generic "Enum".
             Type t = e.GetType();
             if (typeof(Enum8).IsAssignableFrom(t))
-                type_name = "Enum8";
+                typeName = "Enum8";
             else if (typeof(Enum16).IsAssignableFrom(t))
-                type_name = "Enum16";
+                typeName = "Enum16";
             else if (typeof(Enum32).IsAssignableFrom(t))
-                type_name = "Enum32";
-            lblType.Text = type_name;
+                typeName = "Enum32";
+            lblType.Text = typeName;
 
             lblNameAndComments.Text = MetaItemBase.GetNameLabel(e);
 

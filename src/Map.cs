@@ -38,14 +38,14 @@ namespace HaloMap
             if (tag == null)
                 return null;
             string code = @"{0}\plugins\{1}.cs";
-            string tag_type = tag.Type;
+            string tagType = tag.Type;
             // The tag type becomes a file name, so it is cleaned and rejected if empty or if it
             // holds path characters.
-            tag_type = tag_type.Replace("<", "").Replace(">", "");
-            tag_type = tag_type.Trim();
-            if (tag_type.Length == 0 || tag_type.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
+            tagType = tagType.Replace("<", "").Replace(">", "");
+            tagType = tagType.Trim();
+            if (tagType.Length == 0 || tagType.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
                 return null;
-            string path = string.Format(code, Application.StartupPath, tag_type);
+            string path = string.Format(code, Application.StartupPath, tagType);
             string pluginDir = Path.GetFullPath(Path.Combine(Application.StartupPath, "plugins")).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             // Refuses any resolved path that leaves the plugins folder.
             if (!Path.GetFullPath(path).StartsWith(pluginDir, StringComparison.OrdinalIgnoreCase))
@@ -151,9 +151,9 @@ namespace HaloMap
             // The checksum is the XOR of every 32-bit word after the first 2048 bytes; up to 3
             // trailing bytes are ignored.
             int fileSize = (int)BR.BaseStream.Length - 2048;
-            int look = fileSize / 4;
+            int words = fileSize / 4;
             int checkSum = 0;
-            for (; look > 0; look--)
+            for (; words > 0; words--)
             {
                 checkSum ^= BR.ReadInt32();
             }

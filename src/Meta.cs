@@ -43,10 +43,10 @@ namespace HaloMap
         /// </summary>
         public Meta()
         {
-            object[] Attributes = this.GetType().GetCustomAttributes(false);
-            PluginAttribute pa = Attributes.Length > 0 ? Attributes[0] as PluginAttribute : null;
+            object[] attributes = this.GetType().GetCustomAttributes(false);
+            PluginAttribute pa = attributes.Length > 0 ? attributes[0] as PluginAttribute : null;
             
-            if (Attributes.Length > 0)
+            if (attributes.Length > 0)
             {
                 if (pa != null)
                 {
@@ -341,12 +341,12 @@ namespace HaloMap
             // EnumViewer and NumberViewer instantiation is a distinct type and needs its own cast.
             foreach (Control c in panel.Controls)
             {
-                Type GenCType = c.GetType();
-                if (GenCType.IsGenericType)
+                Type controlType = c.GetType();
+                if (controlType.IsGenericType)
                 {
-                    if (GenCType.GetGenericTypeDefinition() == typeof(BitMaskViewer<>))
+                    if (controlType.GetGenericTypeDefinition() == typeof(BitMaskViewer<>))
                     {
-                        if (GenCType.GetGenericArguments()[0] == typeof(byte))
+                        if (controlType.GetGenericArguments()[0] == typeof(byte))
                         {
                             var v = (BitMaskViewer<byte>)c;
                             foreach (IMetaItem item in Items)
@@ -361,7 +361,7 @@ namespace HaloMap
                                 }
                             }
                         }
-                        else if (GenCType.GetGenericArguments()[0] == typeof(short))
+                        else if (controlType.GetGenericArguments()[0] == typeof(short))
                         {
                             var v = (BitMaskViewer<short>)c;
                             foreach (IMetaItem item in Items)
@@ -376,7 +376,7 @@ namespace HaloMap
                                 }
                             }
                         }
-                        else if (GenCType.GetGenericArguments()[0] == typeof(int))
+                        else if (controlType.GetGenericArguments()[0] == typeof(int))
                         {
                             var v = (BitMaskViewer<int>)c;
                             foreach (IMetaItem item in Items)
@@ -392,9 +392,9 @@ namespace HaloMap
                             }
                         }
                     }
-                    else if (GenCType.GetGenericTypeDefinition() == typeof(EnumViewer<>))
+                    else if (controlType.GetGenericTypeDefinition() == typeof(EnumViewer<>))
                     {
-                        if (GenCType.GetGenericArguments()[0] == typeof(byte))
+                        if (controlType.GetGenericArguments()[0] == typeof(byte))
                         {
                             var v = (EnumViewer<byte>)c;
                             foreach (IMetaItem item in Items)
@@ -409,7 +409,7 @@ namespace HaloMap
                                 }
                             }
                         }
-                        else if (GenCType.GetGenericArguments()[0] == typeof(short))
+                        else if (controlType.GetGenericArguments()[0] == typeof(short))
                         {
                             var v = (EnumViewer<short>)c;
                             foreach (IMetaItem item in Items)
@@ -424,7 +424,7 @@ namespace HaloMap
                                 }
                             }
                         }
-                        else if (GenCType.GetGenericArguments()[0] == typeof(int))
+                        else if (controlType.GetGenericArguments()[0] == typeof(int))
                         {
                             var v = (EnumViewer<int>)c;
                             foreach (IMetaItem item in Items)
@@ -440,9 +440,9 @@ namespace HaloMap
                             }
                         }
                     }
-                    else if (GenCType.GetGenericTypeDefinition() == typeof(NumberViewer<>))
+                    else if (controlType.GetGenericTypeDefinition() == typeof(NumberViewer<>))
                     {
-                        if (GenCType.GetGenericArguments()[0] == typeof(byte))
+                        if (controlType.GetGenericArguments()[0] == typeof(byte))
                         {
                             var v = (NumberViewer<byte>)c;
                             foreach (IMetaItem item in Items)
@@ -457,7 +457,7 @@ namespace HaloMap
                                 }
                             }
                         }
-                        else if (GenCType.GetGenericArguments()[0] == typeof(short))
+                        else if (controlType.GetGenericArguments()[0] == typeof(short))
                         {
                             var v = (NumberViewer<short>)c;
                             foreach (IMetaItem item in Items)
@@ -472,7 +472,7 @@ namespace HaloMap
                                 }
                             }
                         }
-                        else if (GenCType.GetGenericArguments()[0] == typeof(ushort))
+                        else if (controlType.GetGenericArguments()[0] == typeof(ushort))
                         {
                             var v = (NumberViewer<ushort>)c;
                             foreach (IMetaItem item in Items)
@@ -487,7 +487,7 @@ namespace HaloMap
                                 }
                             }
                         }
-                        else if (GenCType.GetGenericArguments()[0] == typeof(int))
+                        else if (controlType.GetGenericArguments()[0] == typeof(int))
                         {
                             var v = (NumberViewer<int>)c;
                             foreach (IMetaItem item in Items)
@@ -502,7 +502,7 @@ namespace HaloMap
                                 }
                             }
                         }
-                        else if (GenCType.GetGenericArguments()[0] == typeof(uint))
+                        else if (controlType.GetGenericArguments()[0] == typeof(uint))
                         {
                             var v = (NumberViewer<uint>)c;
                             foreach (IMetaItem item in Items)
@@ -517,7 +517,7 @@ namespace HaloMap
                                 }
                             }
                         }
-                        else if (GenCType.GetGenericArguments()[0] == typeof(float))
+                        else if (controlType.GetGenericArguments()[0] == typeof(float))
                         {
                             var v = (NumberViewer<float>)c;
                             foreach (IMetaItem item in Items)

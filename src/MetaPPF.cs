@@ -13,7 +13,7 @@ namespace HaloMap
         public MetaPPF(EndianReader original, EndianReader modified)
         {
             int i = 0;
-            List<byte> temp = new List<byte>();
+            List<byte> run = new List<byte>();
 
             int length = (int)original.BaseStream.Length;
             original.BaseStream.Position = 0;
@@ -21,9 +21,9 @@ namespace HaloMap
 
             while (i < length)
             {
-                byte ogByte = original.ReadByte();
-                byte mByte = modified.ReadByte();
-                if (ogByte != mByte)
+                byte originalByte = original.ReadByte();
+                byte modifiedByte = modified.ReadByte();
+                if (originalByte != modifiedByte)
                 {
                     // A run starts at the first differing byte and collects the modified bytes
                     // until a pair matches again or the last byte has been taken.
@@ -31,17 +31,17 @@ namespace HaloMap
 
                     do
                     {
-                        temp.Add(mByte);
+                        run.Add(modifiedByte);
                         if (++i == length)
                             break;
-                        ogByte = original.ReadByte();
-                        mByte = modified.ReadByte();
+                        originalByte = original.ReadByte();
+                        modifiedByte = modified.ReadByte();
 
-                    } while (ogByte != mByte);
+                    } while (originalByte != modifiedByte);
 
-                    Add(new Change(offset, temp.ToArray()));
+                    Add(new Change(offset, run.ToArray()));
 
-                    temp.Clear();
+                    run.Clear();
                 }
 
                 i++;
@@ -49,12 +49,12 @@ namespace HaloMap
         }
 
         /// <summary>
-        /// Each change is written to console memory at RawOffset + change.Offset. For example, a
-        /// RawOffset of 0x1000 and a change at offset 0x10 writes at 0x1010.
+        /// Each change is written to console memory at rawOffset + change.Offset. For example, a
+        /// rawOffset of 0x1000 and a change at offset 0x10 writes at 0x1010.
         /// </summary>
-        public void SyncChanges(int RawOffset, YeloDebug.Xbox xbox)
+        public void SyncChanges(int rawOffset, YeloDebug.Xbox xbox)
         {
-            uint mem = (uint)RawOffset;
+            uint mem = (uint)rawOffset;
             foreach (Change change in this)
                 xbox.Setmem((uint)(mem + change.Offset), change.Data);
         }

@@ -108,7 +108,7 @@ namespace HaloMap
             Type t = typeof(T);
             bool isFloating = t == typeof(float) || t == typeof(double);
             // Unsigned types reject '-' at the keyboard.
-            bool usNegatives = t != typeof(byte) && t != typeof(ushort) && t != typeof(uint) && t != typeof(ulong);
+            bool allowsNegatives = t != typeof(byte) && t != typeof(ushort) && t != typeof(uint) && t != typeof(ulong);
 
             char key = e.KeyChar;
             // Control characters pass through so Backspace and clipboard shortcuts still work.
@@ -116,7 +116,7 @@ namespace HaloMap
             if (char.IsControl(key) || char.IsNumber(key))
             { e.Handled = false; return; }
             if (key == '-')
-            { if (usNegatives) { e.Handled = false; return; } }
+            { if (allowsNegatives) { e.Handled = false; return; } }
             // '.' is the only decimal separator accepted and only for float and double, whatever
             // the culture.
             if (key == '.')

@@ -31,11 +31,11 @@ namespace HaloMap
         MapHeader Header { get; set; }
         MapIndex Index { get; set; }
 
-        public TagList(MapHeader mh, MapIndex mi)
+        public TagList(MapHeader header, MapIndex index)
             : base(6000) // Default 6000
         {
-            Header = mh;
-            Index = mi;
+            Header = header;
+            Index = index;
             TagTypes = new List<string>();
 
             TagByIdent = new Dictionary<int, Tag>();

@@ -27,20 +27,20 @@ namespace HaloMap
         public override void Write(EndianWriter bw)
         {
             Encoding encoding = Encoding.Unicode;
-            byte[] _value = encoding.GetBytes(Value);
+            byte[] bytes = encoding.GetBytes(Value);
             // Positive means the encoded text is too long and is cut to Size bytes; negative means
             // it is zero-padded. For example, 100 bytes of text gets 156 zero bytes.
-            int diff = _value.Length - Size;
+            int diff = bytes.Length - Size;
 
             if (diff == 0)
-                bw.Write(_value);
+                bw.Write(bytes);
             else if (diff > 0)
-                bw.Write(_value, 0, Size);
+                bw.Write(bytes, 0, Size);
             else
             {
-                bw.Write(_value);
-                _value = new byte[-diff];
-                bw.Write(_value);
+                bw.Write(bytes);
+                bytes = new byte[-diff];
+                bw.Write(bytes);
             }
         }
     }

@@ -102,7 +102,7 @@ namespace Utilities
         public T1 GetKey(T2 item)
         {
             if (item == null)
-                throw new ArgumentNullException("keitemy");
+                throw new ArgumentNullException("item");
 
             T1 key;
             if (itemsToKeys.TryGetValue(item, out key))
