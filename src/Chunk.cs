@@ -52,8 +52,7 @@ namespace HaloMap
         public void PopulatePanel(HaloPanel panel, ViewType viewing, TagList tags, StringList strings)
         {
             // Hidden items are shown only when the Show flag is set in the view mask.
-            ViewType show = ViewType.Show & viewing;
-            bool showChecked = show == ViewType.Show;
+            bool showChecked = (ViewType.Show & viewing) == ViewType.Show;
 
             panel.BeginUpdate();
             panel.Visible = false;
@@ -64,17 +63,14 @@ namespace HaloMap
             panel.Controls.Clear();
             foreach (IMetaItem item in this.Items)
             {
-                bool canShow = item.Visible ? true : showChecked;
-                if (!canShow)//if visible is off check the show checkbox
+                if (!item.Visible && !showChecked)//if visible is off check the show checkbox
                     continue;
 
                 // The type checks run in order and only the first match is used, so a type
                 // deriving from an earlier one would be shown by that earlier viewer.
                 if (item is LazyIO.Byte)
                 {
-                    ViewType byt = ViewType.Byte & viewing;
-                    bool byteChecked = byt == ViewType.Byte;
-                    if (byteChecked)
+                    if ((ViewType.Byte & viewing) == ViewType.Byte)
                     {
                         NumberViewer<byte> viewer = new NumberViewer<byte>();
                         viewer.SetObject((LazyIO.Byte)item);
@@ -86,9 +82,7 @@ namespace HaloMap
                 }
                 else if (item is Short)
                 {
-                    ViewType shrt = ViewType.Short & viewing;
-                    bool shrtChecked = shrt == ViewType.Short;
-                    if (shrtChecked)
+                    if ((ViewType.Short & viewing) == ViewType.Short)
                     {
                         NumberViewer<short> viewer = new NumberViewer<short>();
                         viewer.SetObject((Short)item);
@@ -98,9 +92,7 @@ namespace HaloMap
                 }
                 else if (item is UShort)
                 {
-                    ViewType ush = ViewType.UShort & viewing;
-                    bool ushrtChecked = ush == ViewType.UShort;
-                    if (ushrtChecked)
+                    if ((ViewType.UShort & viewing) == ViewType.UShort)
                     {
                         NumberViewer<ushort> viewer = new NumberViewer<ushort>();
                         viewer.SetObject((UShort)item);
@@ -110,9 +102,7 @@ namespace HaloMap
                 }
                 else if (item is Int)
                 {
-                    ViewType intt = ViewType.Int & viewing;
-                    bool intChecked = intt == ViewType.Int;
-                    if (intChecked)
+                    if ((ViewType.Int & viewing) == ViewType.Int)
                     {
                         NumberViewer<int> viewer = new NumberViewer<int>();
                         viewer.SetObject((Int)item);
@@ -122,9 +112,7 @@ namespace HaloMap
                 }
                 else if (item is UInt)
                 {
-                    ViewType uint_ = ViewType.UInt & viewing;
-                    bool uintChecked = uint_ == ViewType.UInt;
-                    if (uintChecked)
+                    if ((ViewType.UInt & viewing) == ViewType.UInt)
                     {
                         NumberViewer<uint> viewer = new NumberViewer<uint>();
                         viewer.SetObject((UInt)item);
@@ -134,9 +122,7 @@ namespace HaloMap
                 }
                 else if (item is Float)
                 {
-                    ViewType flt = ViewType.Float & viewing;
-                    bool fltChecked = flt == ViewType.Float;
-                    if (fltChecked)
+                    if ((ViewType.Float & viewing) == ViewType.Float)
                     {
                         NumberViewer<float> viewer = new NumberViewer<float>();
                         viewer.SetObject((Float)item);
@@ -146,9 +132,7 @@ namespace HaloMap
                 }
                 else if(item is StringID)
                 {
-                    ViewType sid = ViewType.StringID & viewing;
-                    bool sidChecked = sid == ViewType.StringID;
-                    if (sidChecked)
+                    if ((ViewType.StringID & viewing) == ViewType.StringID)
                     {
                         SIDViewer viewer = new SIDViewer(strings);
                         viewer.SetObject((StringID)item);
@@ -158,9 +142,7 @@ namespace HaloMap
                 }
                 else if (item is Dependency)
                 {
-                    ViewType dependency = ViewType.Dependency & viewing;
-                    bool dependencyChecked = dependency == ViewType.Dependency;
-                    if (dependencyChecked)
+                    if ((ViewType.Dependency & viewing) == ViewType.Dependency)
                     {
                         IdentViewer viewer = new IdentViewer(tags);
                         viewer.SetObject((Dependency)item);
@@ -170,9 +152,7 @@ namespace HaloMap
                 }
                 else if (item is Ident)
                 {
-                    ViewType ident = ViewType.Ident & viewing;
-                    bool identChecked = ident == ViewType.Ident;
-                    if (identChecked)
+                    if ((ViewType.Ident & viewing) == ViewType.Ident)
                     {
                         IdentViewer viewer = new IdentViewer(tags);
                         viewer.SetObject((Ident)item);
@@ -182,9 +162,7 @@ namespace HaloMap
                 }
                 else if (item is BitMask8)
                 {
-                    ViewType bmask8 = ViewType.BitMask8 & viewing;
-                    bool bmask8Checked = bmask8 == ViewType.BitMask8;
-                    if (bmask8Checked)
+                    if ((ViewType.BitMask8 & viewing) == ViewType.BitMask8)
                     {
                         BitMaskViewer<byte> viewer = new BitMaskViewer<byte>();
                         viewer.SetObject((BitMask8)item);
@@ -194,9 +172,7 @@ namespace HaloMap
                 }
                 else if (item is BitMask16)
                 {
-                    ViewType bmask16 = ViewType.BitMask16 & viewing;
-                    bool bmask16Checked = bmask16 == ViewType.BitMask16;
-                    if (bmask16Checked)
+                    if ((ViewType.BitMask16 & viewing) == ViewType.BitMask16)
                     {
                         BitMaskViewer<short> viewer = new BitMaskViewer<short>();
                         viewer.SetObject((BitMask16)item);
@@ -206,9 +182,7 @@ namespace HaloMap
                 }
                 else if (item is BitMask32)
                 {
-                    ViewType bmask32 = ViewType.BitMask32 & viewing;
-                    bool bmask32Checked = bmask32 == ViewType.BitMask32;
-                    if (bmask32Checked)
+                    if ((ViewType.BitMask32 & viewing) == ViewType.BitMask32)
                     {
                         BitMaskViewer<int> viewer = new BitMaskViewer<int>();
                         viewer.SetObject((BitMask32)item);
@@ -218,9 +192,7 @@ namespace HaloMap
                 }
                 else if (item is Enum8)
                 {
-                    ViewType enum8 = ViewType.Enum8 & viewing;
-                    bool enum8Checked = enum8 == ViewType.Enum8;
-                    if (enum8Checked)
+                    if ((ViewType.Enum8 & viewing) == ViewType.Enum8)
                     {
                         EnumViewer<byte> viewer = new EnumViewer<byte>();
                         viewer.SetObject((Enum8)item);
@@ -230,9 +202,7 @@ namespace HaloMap
                 }
                 else if (item is Enum16)
                 {
-                    ViewType enum16 = ViewType.Enum16 & viewing;
-                    bool enum16Checked = enum16 == ViewType.Enum16;
-                    if (enum16Checked)
+                    if ((ViewType.Enum16 & viewing) == ViewType.Enum16)
                     {
                         EnumViewer<short> viewer = new EnumViewer<short>();
                         viewer.SetObject((Enum16)item);
@@ -242,9 +212,7 @@ namespace HaloMap
                 }
                 else if (item is Enum32)
                 {
-                    ViewType enum32 = ViewType.Enum32 & viewing;
-                    bool enum32Checked = enum32 == ViewType.Enum32;
-                    if (enum32Checked)
+                    if ((ViewType.Enum32 & viewing) == ViewType.Enum32)
                     {
                         EnumViewer<int> viewer = new EnumViewer<int>();
                         viewer.SetObject((Enum32)item);
@@ -254,9 +222,7 @@ namespace HaloMap
                 }
                 else if (item.GetType().IsGenericType && item.GetType().GetGenericTypeDefinition() == typeof(Reflexive<>))
                 {
-                    ViewType gen = ViewType.Reflexive & viewing;
-                    bool genChecked = gen == ViewType.Reflexive;
-                    if (genChecked)
+                    if ((ViewType.Reflexive & viewing) == ViewType.Reflexive)
                     {
                         ReflexiveViewer viewer = new ReflexiveViewer(tags,strings);
                         viewer.SetObject((System.Collections.IList)item);

@@ -67,7 +67,7 @@ namespace HaloMap
                                         // "true"; an absent attribute, an empty value, "True" or
                                         // "1" all give false. The same rule is repeated for every
                                         // visible field type below.
-                                        xmlByte.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true") ? true : false;
+                                        xmlByte.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true");
                                         Items.Add(xmlByte);
                                     } break;
 
@@ -76,7 +76,7 @@ namespace HaloMap
                                         Short xmlShort = new Short();
                                         xmlShort.Name = xmlReader.GetAttribute("name");
                                         string visible = xmlReader.GetAttribute("visible");
-                                        xmlShort.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true") ? true : false;
+                                        xmlShort.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true");
                                         Items.Add(xmlShort);
                                     } break;
 
@@ -85,7 +85,7 @@ namespace HaloMap
                                         UShort xmlUShort = new UShort();
                                         xmlUShort.Name = xmlReader.GetAttribute("name");
                                         string visible = xmlReader.GetAttribute("visible");
-                                        xmlUShort.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true") ? true : false;
+                                        xmlUShort.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true");
                                         Items.Add(xmlUShort);
                                     } break;
 
@@ -94,7 +94,7 @@ namespace HaloMap
                                         Int xmlInt = new Int();
                                         xmlInt.Name = xmlReader.GetAttribute("name");
                                         string visible = xmlReader.GetAttribute("visible");
-                                        xmlInt.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true") ? true : false;
+                                        xmlInt.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true");
                                         Items.Add(xmlInt);
                                     } break;
 
@@ -103,7 +103,7 @@ namespace HaloMap
                                         UInt xmlUInt = new UInt();
                                         xmlUInt.Name = xmlReader.GetAttribute("name");
                                         string visible = xmlReader.GetAttribute("visible");
-                                        xmlUInt.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true") ? true : false;
+                                        xmlUInt.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true");
                                         Items.Add(xmlUInt);
                                     } break;
 
@@ -112,7 +112,7 @@ namespace HaloMap
                                         Float xmlFloat = new Float();
                                         xmlFloat.Name = xmlReader.GetAttribute("name");
                                         string visible = xmlReader.GetAttribute("visible");
-                                        xmlFloat.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true") ? true : false;
+                                        xmlFloat.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true");
                                         Items.Add(xmlFloat);
                                     } break;
                                 #endregion
@@ -123,7 +123,7 @@ namespace HaloMap
                                         BitMask8 xmlBitmask8 = new BitMask8();
                                         xmlBitmask8.Name = xmlReader.GetAttribute("name");
                                         string visible = xmlReader.GetAttribute("visible");
-                                        xmlBitmask8.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true") ? true : false;
+                                        xmlBitmask8.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true");
                                         Items.Add(xmlBitmask8);
                                     } break;
 
@@ -132,7 +132,7 @@ namespace HaloMap
                                         BitMask16 xmlBitMask16 = new BitMask16();
                                         xmlBitMask16.Name = xmlReader.GetAttribute("name");
                                         string visible = xmlReader.GetAttribute("visible");
-                                        xmlBitMask16.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true") ? true : false;
+                                        xmlBitMask16.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true");
                                         Items.Add(xmlBitMask16);
                                     } break;
 
@@ -143,7 +143,7 @@ namespace HaloMap
                                         BitMask32 xmlBitMask32 = new BitMask32();
                                         xmlBitMask32.Name = xmlReader.GetAttribute("name");
                                         string visible = xmlReader.GetAttribute("visible");
-                                        xmlBitMask32.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true") ? true : false;
+                                        xmlBitMask32.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true");
                                         Items.Add(xmlBitMask32);
                                     } break;
                                 #endregion
@@ -154,7 +154,7 @@ namespace HaloMap
                                         Enum8 xmlEnum8 = new Enum8();
                                         xmlEnum8.Name = xmlReader.GetAttribute("name");
                                         string visible = xmlReader.GetAttribute("visible");
-                                        xmlEnum8.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true") ? true : false;
+                                        xmlEnum8.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true");
                                         Items.Add(xmlEnum8);
                                     } break;
 
@@ -163,7 +163,7 @@ namespace HaloMap
                                         Enum16 xmlEnum16 = new Enum16();
                                         xmlEnum16.Name = xmlReader.GetAttribute("name");
                                         string visible = xmlReader.GetAttribute("visible");
-                                        xmlEnum16.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true") ? true : false;
+                                        xmlEnum16.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true");
                                         Items.Add(xmlEnum16);
                                     } break;
 
@@ -174,7 +174,7 @@ namespace HaloMap
                                         Enum32 xmlEnum32 = new Enum32();
                                         xmlEnum32.Name = xmlReader.GetAttribute("name");
                                         string visible = xmlReader.GetAttribute("visible");
-                                        xmlEnum32.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true") ? true : false;
+                                        xmlEnum32.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true");
                                         Items.Add(xmlEnum32);
                                     } break;
                                 #endregion
@@ -185,7 +185,7 @@ namespace HaloMap
                                         StringID xmlStringID = new StringID();
                                         xmlStringID.Name = xmlReader.GetAttribute("name");
                                         string visible = xmlReader.GetAttribute("visible");
-                                        xmlStringID.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true") ? true : false;
+                                        xmlStringID.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true");
                                         Items.Add(xmlStringID);
                                     } break;
                                 #endregion
@@ -219,7 +219,7 @@ namespace HaloMap
                                         Unknown xmlUnknown = new Unknown();
                                         xmlUnknown.Name = xmlReader.GetAttribute("name");
                                         string visible = xmlReader.GetAttribute("visible");
-                                        xmlUnknown.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true") ? true : false;
+                                        xmlUnknown.Visible = !string.IsNullOrEmpty(visible) && visible.Equals("true");
                                         Items.Add(xmlUnknown);
                                     } break;
                                 #endregion

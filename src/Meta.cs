@@ -90,7 +90,7 @@ namespace HaloMap
             br.BaseStream.Position = Tag.MetaOffset;
             foreach (IMetaItem item in Items)
             {
-                Type itemType = ((object)item).GetType();
+                Type itemType = item.GetType();
                 if (itemType.IsGenericType && (itemType.GetGenericTypeDefinition() == typeof(Reflexive<>)))
                 {
                     IMagicReadWrite rw = (IMagicReadWrite)item;

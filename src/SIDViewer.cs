@@ -44,7 +44,7 @@ namespace HaloMap
             lblNameAndComments.Text = MetaItemBase.GetNameLabel(sid);
             // Index values outside the string list show an empty box instead of throwing.
             if (sid.Index >= 0 && sid.Index < Strings.Count)
-                cmbSID.Text = Strings[(int)sid.Index].Value;
+                cmbSID.Text = Strings[sid.Index].Value;
             else cmbSID.Text = "";
             cmbSID.Size = cmbSID.PreferredSize;
             SetSize();

@@ -54,8 +54,7 @@ namespace HaloMap
 
             for (int i=0; i < this.Count ; i++)
             {
-                HaloString s = this[i];
-                s.Write( bw );
+                this[i].Write( bw );
             }
         }
     }

@@ -185,7 +185,7 @@ namespace Utilities
         {
             // Enumerates KeyValuePair<T1, T2> entries from the forward dictionary, while CopyTo
             // yields only items.
-            return (IEnumerator)keysToItems.GetEnumerator();
+            return keysToItems.GetEnumerator();
         }
     }
 }
